@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class AdsManager : MonoBehaviour
+{
+	public string AdsType = string.Empty;
+
+	/// <summary>
+	/// GoogleAds is checked first, so it wins if both objects exist. If neither exists, AdsType
+	/// stays empty and ShowAds does nothing.
+	/// </summary>
+	private void Start ()
+	{
+		if (GameObject.Find ("GoogleAds") != null) {
+			this.AdsType = "google";
+		} else if (GameObject.Find ("AmazonAds") != null) {
+			this.AdsType = "amazon";
+		}
+	}
+
+	public void ShowAds ()
+	{
+		if (this.AdsType == "google") {
+			adsChartboost component = GameObject.Find ("GoogleAds").transform.Find ("adsChartboost").GetComponent<adsChartboost> ();
+			// This shows only if that network's ShowIn has never run. Timer-driven shows also
+			// raise showNum.
+			if (component.showNum == 0) {
+				component.ShowIn ();
+				Debug.LogWarning ("SHOW FINAL INTERSTETIAL");
+			}
+		}
+		if (this.AdsType == "amazon") {
+			lanridorAmazon component2 = GameObject.Find ("AmazonAds").transform.Find ("lanridorAmazon").GetComponent<lanridorAmazon> ();
+			if (component2.showNum == 0) {
+				component2.ShowIn ();
+				Debug.LogWarning ("SHOW FINAL INTERSTETIAL");
+			}
+		}
+	}
+}
