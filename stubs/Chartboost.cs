@@ -1,0 +1,23 @@
+// Stand-in for the Chartboost ad network's SDK: it shows no ad and logs what it is asked.
+using UnityEngine;
+
+namespace ChartboostSDK
+{
+	public class CBLocation
+	{
+		public static readonly CBLocation Default = new CBLocation ("Default");
+		readonly string name;
+
+		CBLocation (string name)
+		{
+			this.name = name;
+		}
+
+		public override string ToString () => name;
+	}
+
+	public static class Chartboost
+	{
+		public static void showInterstitial (CBLocation location) => Debug.Log ("Chartboost interstitial at " + location);
+	}
+}
