@@ -18,7 +18,7 @@ public class Bot : MonoBehaviour {
 	}
 
     void Update() {
-        if (game.gameState == GameState.play)
+        if (game.gameState == GameManager.GameState.Play)
         {
             transform.LookAt(point);
             transform.position += transform.forward * speed * Time.deltaTime * 12;

@@ -21,7 +21,7 @@ public class BotManager : MonoBehaviour {
 	}
 
 	void Update () {
-        if (game.gameState == GameState.play && Time.frameCount % 240 == 0)
+        if (game.gameState == GameManager.GameState.Play && Time.frameCount % 240 == 0)
         {
             int pointCounter = 0;
             foreach (GameObject p in spawnPoints)

@@ -182,7 +182,7 @@ public class GameManager : MonoBehaviour
 
 	public void Win ()
 	{
-		this.gameState = GameManager.GameState.Lose;
+		this.gameState = GameManager.GameState.Win;
 		Debug.Log ("Win " + this.playerInfo.Star + " stars");
 		this.screenGame.SetActive (false);
 		this.screenWin.SetActive (true);
