@@ -75,11 +75,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Runs the coroutine to its first yield; the engine resumes it each frame.</summary>
-		public void StartCoroutine (string methodName)
-		{
-			var routine = (IEnumerator)Send (methodName);
-			Step (routine);
-		}
+		public void StartCoroutine (string methodName) => Step ((IEnumerator)Send (methodName));
 
 		void Step (IEnumerator routine)
 		{
