@@ -35,18 +35,14 @@ namespace UnityEngine
 		public static void Load (string scene)
 		{
 			levelToLoad = null;
-			foreach (GameObject o in objects.ToArray ()) {
-				Remove (o);
-			}
+			Clear ();
 			scenes [scene] ();
 		}
 
 		/// <summary>A new run: no scene, no saved preferences, the first frame.</summary>
 		public static void Reset ()
 		{
-			foreach (GameObject o in objects.ToArray ()) {
-				Remove (o);
-			}
+			Clear ();
 			doomed.Clear ();
 			PlayerPrefs.values.Clear ();
 			levelToLoad = click = null;
@@ -114,6 +110,13 @@ namespace UnityEngine
 		}
 
 		internal static void Destroy (GameObject o) => doomed.Add (o);
+
+		static void Clear ()
+		{
+			foreach (GameObject o in objects.ToArray ()) {
+				Remove (o);
+			}
+		}
 
 		static void Remove (GameObject o)
 		{
