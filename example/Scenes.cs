@@ -114,7 +114,7 @@ public static class Scenes
 		Make ("CopCar", Make ("cop_car", bot.transform).transform).AddComponent<MeshRenderer> ();
 		bots.prefBot = Engine.Prefab (bot);
 		foreach (int i in Enumerable.Range (0, 129).Concat (Enumerable.Range (200, 129))) {
-			GameObject waypoint = i < 200 ? Make ("r" + i, null, 0f, 0f, 10f * i) : Make ("r" + i, null, 5f, 0f, 10f * (i - 200));
+			GameObject waypoint = Make ("r" + i, null, i < 200 ? 0f : 5f, 0f, 10f * (i % 200));
 			waypoint.AddComponent<Waypoint> ();
 			waypoint.AddComponent<Collider> ();
 		}
