@@ -38,7 +38,7 @@ public class lanridorAmazon : MonoBehaviour
 		showNum = 0;
 		// Initialises with an auto-size top banner. OnGUI later replaces the size with 468x60
 		// before showing its own banner.
-		EasyAmazonAdsManager.Init (this.lanridorAppId, new AmazonBannerSize?(AmazonBannerSize.AardvarkAutoSize), new AmazonBannerPlacement?(AmazonBannerPlacement.TopCenter), this.lanridorTest, true);
+		EasyAmazonAdsManager.Init (this.lanridorAppId, new AmazonBannerSize?(AmazonBannerSize.AUTO), new AmazonBannerPlacement?(AmazonBannerPlacement.TOP_CENTER), this.lanridorTest, true);
 		if (this.lanridorIsInter) {
 			base.StartCoroutine ("DelayInterstetial");
 		}
@@ -115,12 +115,12 @@ public class lanridorAmazon : MonoBehaviour
 			if (!this.showBanner) {
 				this.showBanner = true;
 				if (this.lanridorBannerTop) {
-					EasyAmazonAdsManager.bannerSize = AmazonBannerSize.ww468_60px;
-					EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TopCenter;
+					EasyAmazonAdsManager.bannerSize = AmazonBannerSize.E468X60;
+					EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TOP_CENTER;
 					EasyAmazonAdsManager.ShowBanner ();
 				} else {
-					EasyAmazonAdsManager.bannerSize = AmazonBannerSize.ww468_60px;
-					EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.BottomCenter;
+					EasyAmazonAdsManager.bannerSize = AmazonBannerSize.E468X60;
+					EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.BOTTOM_CENTER;
 					EasyAmazonAdsManager.ShowBanner ();
 				}
 			}
@@ -148,38 +148,38 @@ public class lanridorAmazon : MonoBehaviour
 		    {
 			    GUILayout.Height (height)
 		    })) {
-			EasyAmazonAdsManager.Init (this.lanridorAppId, new AmazonBannerSize?(AmazonBannerSize.AardvarkAutoSize), new AmazonBannerPlacement?(AmazonBannerPlacement.TopCenter), this.lanridorTest, true);
+			EasyAmazonAdsManager.Init (this.lanridorAppId, new AmazonBannerSize?(AmazonBannerSize.AUTO), new AmazonBannerPlacement?(AmazonBannerPlacement.TOP_CENTER), this.lanridorTest, true);
 		}
 		if (GUILayout.Button ("Create Auto Banner, top-center", new GUILayoutOption[]
 		    {
 			    GUILayout.Height (height)
 		    })) {
-			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.AardvarkAutoSize;
-			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TopCenter;
+			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.AUTO;
+			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TOP_CENTER;
 			EasyAmazonAdsManager.ShowBanner ();
 		}
 		if (GUILayout.Button ("Create 1024x50 banner, top-center", new GUILayoutOption[]
 		    {
 			    GUILayout.Height (height)
 		    })) {
-			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.fullscreen320_50px;
-			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TopCenter;
+			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.E1024X50;
+			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TOP_CENTER;
 			EasyAmazonAdsManager.ShowBanner ();
 		}
 		if (GUILayout.Button ("Create 300x250 banner, top-center", new GUILayoutOption[]
 		    {
 			    GUILayout.Height (height)
 		    })) {
-			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.FixedRectangle320_480px;
-			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TopCenter;
+			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.E300X250;
+			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TOP_CENTER;
 			EasyAmazonAdsManager.ShowBanner ();
 		}
 		if (GUILayout.Button ("Create 728x90 banner, bottom-center", new GUILayoutOption[]
 		    {
 			    GUILayout.Height (height)
 		    })) {
-			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.ww728_90px;
-			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.BottomCenter;
+			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.E728X90;
+			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.BOTTOM_CENTER;
 			EasyAmazonAdsManager.ShowBanner ();
 		}
 		if (GUILayout.Button ("Refresh banner", new GUILayoutOption[]
@@ -194,8 +194,8 @@ public class lanridorAmazon : MonoBehaviour
 		    })) {
 			EasyAmazonAdsManager.targetAge = 1;
 			EasyAmazonAdsManager.isGeolocationEnabled = true;
-			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.AardvarkAutoSize;
-			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TopCenter;
+			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.AUTO;
+			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TOP_CENTER;
 			EasyAmazonAdsManager.ShowBanner ();
 		}
 		// A single button flips isFixedSize. Its label names the current mode, and ShowBanner

@@ -9,19 +9,13 @@ public enum AmazonBannerSize
 	E1024X50,
 	E300X250,
 	E728X90,
-	AardvarkAutoSize,
-	fullscreen320_50px,
-	FixedRectangle320_480px,
-	ww728_90px,
-	ww468_60px
+	E468X60
 }
 
 public enum AmazonBannerPlacement
 {
 	TOP_CENTER,
-	BOTTOM_CENTER,
-	TopCenter,
-	BottomCenter
+	BOTTOM_CENTER
 }
 
 public class AmazonAdProperties

@@ -42,7 +42,7 @@ public class AdsTests : SceneTest
 		string log = Start ("game", "frames 2");
 		Assert.Contains ("Amazon ads: init example-app-id for testing", log);
 		Assert.Contains ("Warning: Amazon Ads API ready: stand-in", log);
-		Assert.Equal (1, Count (log, "Amazon ads: banner ww468_60px at TopCenter, scaled"));
+		Assert.Equal (1, Count (log, "Amazon ads: banner E468X60 at TOP_CENTER, scaled"));
 
 		log = Run ("frames 30");
 		Assert.Contains ("Warning: Interstitial successfully loaded", log);
