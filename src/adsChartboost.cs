@@ -23,7 +23,6 @@ public class adsChartboost : MonoBehaviour
 	{
 		yield return new WaitForSeconds (1f);
 		this.show = true;
-		yield break;
 	}
 
 	public void ShowIn ()
@@ -37,7 +36,7 @@ public class adsChartboost : MonoBehaviour
 		this.btimer += Time.deltaTime;
 		// A ShowDelay of 0 turns repeats off. The timer also runs while showInGame is false, so
 		// enabling it later can fire on the next frame.
-		if (this.btimer > (float)this.ShowDelay && this.ShowDelay != 0 && this.showInGame) {
+		if (this.btimer > this.ShowDelay && this.ShowDelay != 0 && this.showInGame) {
 			this.ShowIn ();
 			this.btimer = 0f;
 		}

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -38,7 +37,7 @@ public class lanridorAmazon : MonoBehaviour
 		showNum = 0;
 		// Initialises with an auto-size top banner. OnGUI later replaces the size with 468x60
 		// before showing its own banner.
-		EasyAmazonAdsManager.Init (this.lanridorAppId, new AmazonBannerSize?(AmazonBannerSize.AUTO), new AmazonBannerPlacement?(AmazonBannerPlacement.TOP_CENTER), this.lanridorTest, true);
+		EasyAmazonAdsManager.Init (this.lanridorAppId, AmazonBannerSize.AUTO, AmazonBannerPlacement.TOP_CENTER, this.lanridorTest, true);
 		if (this.lanridorIsInter) {
 			base.StartCoroutine ("DelayInterstetial");
 		}
@@ -54,7 +53,6 @@ public class lanridorAmazon : MonoBehaviour
 		EasyAmazonAdsManager.CacheInterstitial (false);
 		yield return new WaitForSeconds (2f);
 		showInt = true;
-		yield break;
 	}
 
 	/// <summary>
@@ -62,8 +60,8 @@ public class lanridorAmazon : MonoBehaviour
 	/// </summary>
 	private Rect CenterRect (Rect rect)
 	{
-		rect.x = ((float)Screen.width - rect.width) / 2f;
-		rect.y = ((float)Screen.height - rect.height) / 2f;
+		rect.x = (Screen.width - rect.width) / 2f;
+		rect.y = (Screen.height - rect.height) / 2f;
 		return rect;
 	}
 
@@ -101,7 +99,7 @@ public class lanridorAmazon : MonoBehaviour
 		this.btimer += Time.deltaTime;
 		// A ShowDelay of 0 disables timed repeats. The timer keeps counting while showInGame is
 		// false.
-		if (this.btimer > (float)this.ShowDelay && this.ShowDelay != 0 && this.showInGame) {
+		if (this.btimer > this.ShowDelay && this.ShowDelay != 0 && this.showInGame) {
 			this.ShowIn ();
 			this.btimer = 0f;
 		}
@@ -140,58 +138,37 @@ public class lanridorAmazon : MonoBehaviour
 	/// </summary>
 	private void DoWindow (int windowID)
 	{
-		float height = (float)Screen.height * 0.8f / 16f;
+		float height = Screen.height * 0.8f / 16f;
 		GUI.skin.button.fontSize = 24;
 		GUI.skin.label.fontSize = 24;
 		GUI.skin.toggle.fontSize = 24;
-		if (GUILayout.Button ("Init", new GUILayoutOption[]
-		    {
-			    GUILayout.Height (height)
-		    })) {
-			EasyAmazonAdsManager.Init (this.lanridorAppId, new AmazonBannerSize?(AmazonBannerSize.AUTO), new AmazonBannerPlacement?(AmazonBannerPlacement.TOP_CENTER), this.lanridorTest, true);
+		if (GUILayout.Button ("Init", GUILayout.Height (height))) {
+			EasyAmazonAdsManager.Init (this.lanridorAppId, AmazonBannerSize.AUTO, AmazonBannerPlacement.TOP_CENTER, this.lanridorTest, true);
 		}
-		if (GUILayout.Button ("Create Auto Banner, top-center", new GUILayoutOption[]
-		    {
-			    GUILayout.Height (height)
-		    })) {
+		if (GUILayout.Button ("Create Auto Banner, top-center", GUILayout.Height (height))) {
 			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.AUTO;
 			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TOP_CENTER;
 			EasyAmazonAdsManager.ShowBanner ();
 		}
-		if (GUILayout.Button ("Create 1024x50 banner, top-center", new GUILayoutOption[]
-		    {
-			    GUILayout.Height (height)
-		    })) {
+		if (GUILayout.Button ("Create 1024x50 banner, top-center", GUILayout.Height (height))) {
 			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.E1024X50;
 			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TOP_CENTER;
 			EasyAmazonAdsManager.ShowBanner ();
 		}
-		if (GUILayout.Button ("Create 300x250 banner, top-center", new GUILayoutOption[]
-		    {
-			    GUILayout.Height (height)
-		    })) {
+		if (GUILayout.Button ("Create 300x250 banner, top-center", GUILayout.Height (height))) {
 			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.E300X250;
 			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.TOP_CENTER;
 			EasyAmazonAdsManager.ShowBanner ();
 		}
-		if (GUILayout.Button ("Create 728x90 banner, bottom-center", new GUILayoutOption[]
-		    {
-			    GUILayout.Height (height)
-		    })) {
+		if (GUILayout.Button ("Create 728x90 banner, bottom-center", GUILayout.Height (height))) {
 			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.E728X90;
 			EasyAmazonAdsManager.bannerPlacement = AmazonBannerPlacement.BOTTOM_CENTER;
 			EasyAmazonAdsManager.ShowBanner ();
 		}
-		if (GUILayout.Button ("Refresh banner", new GUILayoutOption[]
-		    {
-			    GUILayout.Height (height)
-		    })) {
+		if (GUILayout.Button ("Refresh banner", GUILayout.Height (height))) {
 			EasyAmazonAdsManager.RefreshBanner ();
 		}
-		if (GUILayout.Button ("Test Geolocation, Age", new GUILayoutOption[]
-		    {
-			    GUILayout.Height (height)
-		    })) {
+		if (GUILayout.Button ("Test Geolocation, Age", GUILayout.Height (height))) {
 			EasyAmazonAdsManager.targetAge = 1;
 			EasyAmazonAdsManager.isGeolocationEnabled = true;
 			EasyAmazonAdsManager.bannerSize = AmazonBannerSize.AUTO;
@@ -201,75 +178,60 @@ public class lanridorAmazon : MonoBehaviour
 		// A single button flips isFixedSize. Its label names the current mode, and ShowBanner
 		// reapplies the banner with it.
 		if (EasyAmazonAdsManager.isFixedSize) {
-			if (GUILayout.Button ("Ads use fixed pixel size", new GUILayoutOption[]
-			    {
-				    GUILayout.Height (height)
-			    })) {
+			if (GUILayout.Button ("Ads use fixed pixel size", GUILayout.Height (height))) {
 				EasyAmazonAdsManager.isFixedSize = !EasyAmazonAdsManager.isFixedSize;
 				EasyAmazonAdsManager.ShowBanner ();
 			}
-		} else if (GUILayout.Button ("Scale ads to fill screen width", new GUILayoutOption[]
-		           {
-			           GUILayout.Height (height)
-		           })) {
+		} else if (GUILayout.Button ("Scale ads to fill screen width", GUILayout.Height (height))) {
 			EasyAmazonAdsManager.isFixedSize = !EasyAmazonAdsManager.isFixedSize;
 			EasyAmazonAdsManager.ShowBanner ();
 		}
-		if (GUILayout.Button ("Hide banner", new GUILayoutOption[]
-		    {
-			    GUILayout.Height (height)
-		    })) {
+		if (GUILayout.Button ("Hide banner", GUILayout.Height (height))) {
 			EasyAmazonAdsManager.HideBanner ();
 		}
-		GUILayout.Label (string.Empty, new GUILayoutOption[0]);
+		GUILayout.Label (string.Empty);
 		// Cache is clickable only when nothing is ready, and Show only when something is.
 		// isInterstitialReady is set by the load, fail and dismiss callbacks. GUI.enabled stays at
 		// the last value for the message label.
 		GUI.enabled = !this.isInterstitialReady;
-		if (GUILayout.Button ("Cache an interstitial", new GUILayoutOption[]
-		    {
-			    GUILayout.Height (height)
-		    })) {
+		if (GUILayout.Button ("Cache an interstitial", GUILayout.Height (height))) {
 			EasyAmazonAdsManager.CacheInterstitial (false);
 		}
 		GUI.enabled = this.isInterstitialReady;
-		if (GUILayout.Button ("Show cached interstitial", new GUILayoutOption[]
-		    {
-			    GUILayout.Height (height)
-		    })) {
+		if (GUILayout.Button ("Show cached interstitial", GUILayout.Height (height))) {
 			EasyAmazonAdsManager.ShowInterstitial (false);
 		}
-		GUILayout.Label (this.message, new GUILayoutOption[0]);
+		GUILayout.Label (this.message);
 	}
 
 	private void OnEnable ()
 	{
 		// These are static events, so each subscription is paired with a removal in OnDisable.
 		// Otherwise a disabled or destroyed object would still receive callbacks.
-		EasyAmazonAdsManager.onInit += new Action<string> (this.OnInit);
-		EasyAmazonAdsManager.onFailedToInit += new Action<string> (this.OnFailedToInit);
-		EasyAmazonAdsManager.onBannerLoaded += new Action<AmazonAdProperties> (this.OnBannerLoaded);
-		EasyAmazonAdsManager.onBannerFailedToLoad += new Action<string> (this.OnBannerFailedToLoad);
-		EasyAmazonAdsManager.onBannerExpanded += new Action (this.OnBannerExpanded);
-		EasyAmazonAdsManager.onBannerCollapsed += new Action (this.OnBannerCollapsed);
-		EasyAmazonAdsManager.onInterstitialLoaded += new Action<AmazonAdProperties> (this.OnInterstitialLoaded);
-		EasyAmazonAdsManager.onInterstitialFailedToLoad += new Action<string> (this.OnInterstitialFailedToLoad);
-		EasyAmazonAdsManager.onInterstitialDismissed += new Action (this.OnInterstitialDismissed);
+		EasyAmazonAdsManager.onInit += this.OnInit;
+		EasyAmazonAdsManager.onFailedToInit += this.OnFailedToInit;
+		EasyAmazonAdsManager.onBannerLoaded += this.OnBannerLoaded;
+		EasyAmazonAdsManager.onBannerFailedToLoad += this.OnBannerFailedToLoad;
+		EasyAmazonAdsManager.onBannerExpanded += this.OnBannerExpanded;
+		EasyAmazonAdsManager.onBannerCollapsed += this.OnBannerCollapsed;
+		EasyAmazonAdsManager.onInterstitialLoaded += this.OnInterstitialLoaded;
+		EasyAmazonAdsManager.onInterstitialFailedToLoad += this.OnInterstitialFailedToLoad;
+		EasyAmazonAdsManager.onInterstitialDismissed += this.OnInterstitialDismissed;
 	}
 
 	private void OnDisable ()
 	{
 		// Removing with a new delegate works because delegates to the same method and target
 		// compare equal.
-		EasyAmazonAdsManager.onInit -= new Action<string> (this.OnInit);
-		EasyAmazonAdsManager.onFailedToInit -= new Action<string> (this.OnFailedToInit);
-		EasyAmazonAdsManager.onBannerLoaded -= new Action<AmazonAdProperties> (this.OnBannerLoaded);
-		EasyAmazonAdsManager.onBannerFailedToLoad -= new Action<string> (this.OnBannerFailedToLoad);
-		EasyAmazonAdsManager.onBannerExpanded -= new Action (this.OnBannerExpanded);
-		EasyAmazonAdsManager.onBannerCollapsed -= new Action (this.OnBannerCollapsed);
-		EasyAmazonAdsManager.onInterstitialLoaded -= new Action<AmazonAdProperties> (this.OnInterstitialLoaded);
-		EasyAmazonAdsManager.onInterstitialFailedToLoad -= new Action<string> (this.OnInterstitialFailedToLoad);
-		EasyAmazonAdsManager.onInterstitialDismissed -= new Action (this.OnInterstitialDismissed);
+		EasyAmazonAdsManager.onInit -= this.OnInit;
+		EasyAmazonAdsManager.onFailedToInit -= this.OnFailedToInit;
+		EasyAmazonAdsManager.onBannerLoaded -= this.OnBannerLoaded;
+		EasyAmazonAdsManager.onBannerFailedToLoad -= this.OnBannerFailedToLoad;
+		EasyAmazonAdsManager.onBannerExpanded -= this.OnBannerExpanded;
+		EasyAmazonAdsManager.onBannerCollapsed -= this.OnBannerCollapsed;
+		EasyAmazonAdsManager.onInterstitialLoaded -= this.OnInterstitialLoaded;
+		EasyAmazonAdsManager.onInterstitialFailedToLoad -= this.OnInterstitialFailedToLoad;
+		EasyAmazonAdsManager.onInterstitialDismissed -= this.OnInterstitialDismissed;
 	}
 
 	private void OnInit (string version)
@@ -284,18 +246,11 @@ public class lanridorAmazon : MonoBehaviour
 
 	private void OnBannerLoaded (AmazonAdProperties props)
 	{
-		this.SetMessage (string.Concat (new string[]
-		    {
-			    "Banner successfully loaded\n  adType: ",
-			    props.adType.ToString (),
-			    "\n  canExpand: ",
-			    props.canExpand.ToString (),
-			    "\n  canPlayAudio: ",
-			    props.canPlayAudio.ToString (),
-			    "\n  canPlayVideo: ",
-			    props.canPlayVideo.ToString (),
-			    "\n"
-		    }));
+		this.SetMessage ("Banner successfully loaded\n" +
+		                 "  adType: " + props.adType + "\n" +
+		                 "  canExpand: " + props.canExpand + "\n" +
+		                 "  canPlayAudio: " + props.canPlayAudio + "\n" +
+		                 "  canPlayVideo: " + props.canPlayVideo + "\n");
 	}
 
 	private void OnBannerFailedToLoad (string error)
@@ -323,18 +278,11 @@ public class lanridorAmazon : MonoBehaviour
 	private void OnInterstitialLoaded (AmazonAdProperties props)
 	{
 		this.isInterstitialReady = true;
-		this.SetMessage (string.Concat (new string[]
-		    {
-			    "Interstitial successfully loaded\n  adType: ",
-			    props.adType.ToString (),
-			    "\n  canExpand: ",
-			    props.canExpand.ToString (),
-			    "\n  canPlayAudio: ",
-			    props.canPlayAudio.ToString (),
-			    "\n  canPlayVideo: ",
-			    props.canPlayVideo.ToString (),
-			    "\n"
-		    }));
+		this.SetMessage ("Interstitial successfully loaded\n" +
+		                 "  adType: " + props.adType + "\n" +
+		                 "  canExpand: " + props.canExpand + "\n" +
+		                 "  canPlayAudio: " + props.canPlayAudio + "\n" +
+		                 "  canPlayVideo: " + props.canPlayVideo + "\n");
 	}
 
 	private void OnInterstitialDismissed ()
