@@ -86,8 +86,8 @@ public class Trailer : MonoBehaviour {
 				}
 			}
 		}
-		// Every 30th frame while gameState is 0, the payout drops by moneyMin and is clamped at 0.
-		if ((int)game.gameState == 0 && onPlayer && Time.frameCount % 30 == 0) {
+		// Every 30th frame while the game is in Play, the payout drops by moneyMin and is clamped at 0.
+		if (game.gameState == GameManager.GameState.Play && onPlayer && Time.frameCount % 30 == 0) {
 			money -= moneyMin;
 			if(money < 0){
 				money = 0;
