@@ -20,18 +20,18 @@ public class AdsManager : MonoBehaviour
 	public void ShowAds ()
 	{
 		if (this.AdsType == "google") {
-			adsChartboost component = GameObject.Find ("GoogleAds").transform.Find ("adsChartboost").GetComponent<adsChartboost> ();
+			adsChartboost chartboost = GameObject.Find ("GoogleAds").transform.Find ("adsChartboost").GetComponent<adsChartboost> ();
 			// This shows only if that network's ShowIn has never run. Timer-driven shows also
 			// raise showNum.
-			if (component.showNum == 0) {
-				component.ShowIn ();
+			if (chartboost.showNum == 0) {
+				chartboost.ShowIn ();
 				Debug.LogWarning ("SHOW FINAL INTERSTETIAL");
 			}
 		}
 		if (this.AdsType == "amazon") {
-			lanridorAmazon component2 = GameObject.Find ("AmazonAds").transform.Find ("lanridorAmazon").GetComponent<lanridorAmazon> ();
-			if (component2.showNum == 0) {
-				component2.ShowIn ();
+			lanridorAmazon amazon = GameObject.Find ("AmazonAds").transform.Find ("lanridorAmazon").GetComponent<lanridorAmazon> ();
+			if (amazon.showNum == 0) {
+				amazon.ShowIn ();
 				Debug.LogWarning ("SHOW FINAL INTERSTETIAL");
 			}
 		}
